@@ -278,10 +278,9 @@ public class GuiManager : MonoBehaviour {
 							break;
 						}
 
-						isHolding [i] = true;
-						avoidExtraTouch = true;
-
 					}//isHolding
+					isHolding [i] = true;
+					avoidExtraTouch = true;
 				} else {
 					isHolding [i] = false;
 				}

@@ -82,8 +82,7 @@ public class MarketMenu : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Rebuilds every button from saved progress. It must run before Update uses powerPrice,
-	/// because the price table is only created at the end of this method.
+	/// Rebuilds every button from saved progress and creates the power price table that Update uses.
 	/// </summary>
 	public void Load(float sizeX, float sizeY, Vector3 tempSize)
 	{
@@ -203,6 +202,17 @@ public class MarketMenu : MonoBehaviour
 		{
 			this.boughtItems[3] = PlayerPrefs.GetString("powersBought");
 		}
+		this.powerDesc = new string[4];
+		this.powerDesc[0] = "Powers\nShoot// A powerful\nshoot kill any ani-\nmal in the spotlight";
+		this.powerDesc[1] = "Powers\nBomb// A powerful\nbomb kill a lot of any \nanimals in the spotlight";
+		this.powerDesc[2] = "Powers\nZombie//A powerful\nvirus that will put any\nsick animal or plant";
+		this.powerDesc[3] = "Powers\nEpidemic//A powerful\nvirus that affect any \nanimala or plant,turning\nthem into zombies who\ncan'tstop eating";
+		// Prices are indexed like btnPowers and powerDesc. Power 0 costs nothing.
+		this.powerPrice = new int[4];
+		this.powerPrice[0] = 0;
+		this.powerPrice[1] = 200000;
+		this.powerPrice[2] = 300000;
+		this.powerPrice[3] = 400000;
 		for (int l = 0; l < (int)this.btnPowers.Length; l++)
 		{
 			QuadButton originalBounds1 = this.btnPowers[l];
@@ -214,8 +224,6 @@ public class MarketMenu : MonoBehaviour
 			{
 				this.btnPowers[l].raised = this.txtBlocked;
 				MeshMod.UpdateTexture(this.btnPowers[l].gameObject, this.txtBlocked);
-				// powerPrice is filled at the end of Load. On a first Load it must already hold at
-				// least btnPowers.Length entries, or this line throws.
 				component4.text = string.Concat(this.powerPrice[l], "$");
 			}
 			else
@@ -282,17 +290,6 @@ public class MarketMenu : MonoBehaviour
 		MeshMod.UpdateTexture(this.previewImg.gameObject, component5.raised);
 		this.selEntity = 0;
 		this.selType = 0;
-		this.powerDesc = new string[4];
-		this.powerDesc[0] = "Powers\nShoot// A powerful\nshoot kill any ani-\nmal in the spotlight";
-		this.powerDesc[1] = "Powers\nBomb// A powerful\nbomb kill a lot of any \nanimals in the spotlight";
-		this.powerDesc[2] = "Powers\nZombie//A powerful\nvirus that will put any\nsick animal or plant";
-		this.powerDesc[3] = "Powers\nEpidemic//A powerful\nvirus that affect any \nanimala or plant,turning\nthem into zombies who\ncan'tstop eating";
-		// Prices are indexed like btnPowers and powerDesc. Power 0 costs nothing.
-		this.powerPrice = new int[4];
-		this.powerPrice[0] = 0;
-		this.powerPrice[1] = 200000;
-		this.powerPrice[2] = 300000;
-		this.powerPrice[3] = 400000;
 	}
 
 	/// <summary>
