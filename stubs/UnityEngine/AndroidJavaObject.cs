@@ -1,0 +1,28 @@
+// Stand-in for the Unity engine's bridge to Java: the class named is the stand-in plugin class of
+// that full name (stubs/AndroidPlugins), built with the given arguments.
+using System;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+
+namespace UnityEngine {
+	public class AndroidJavaObject {
+		readonly object instance;
+
+		public AndroidJavaObject(string className, params object[] args) {
+			instance = Activator.CreateInstance(typeof(AndroidJavaObject).Assembly.GetType(className, true), args);
+		}
+
+		public void Call(string methodName, params object[] args) {
+			Call<object>(methodName, args);
+		}
+
+		public ReturnType Call<ReturnType>(string methodName, params object[] args) {
+			try {
+				return (ReturnType)instance.GetType().GetMethod(methodName).Invoke(instance, args);
+			} catch (TargetInvocationException e) {
+				ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+				throw;
+			}
+		}
+	}
+}
