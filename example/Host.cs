@@ -131,7 +131,8 @@ public static class Host {
 			labels.Add(button.text);
 			Renderer renderer = button.renderer;
 			Texture texture = renderer == null ? null : renderer.material.mainTexture;
-			screen.Append("  button " + button.gameObject.name + " at " + Centre(button) + " shows '" + (texture == null ? "" : texture.name) + "'");
+			Vector3 centre = Centre(button);
+			screen.Append(string.Format(CultureInfo.InvariantCulture, "  button {0} at ({1:F2}, {2:F2})", button.gameObject.name, centre.x, centre.y) + " shows '" + (texture == null ? "" : texture.name) + "'");
 			screen.Append(button.text == null || !button.text.gameObject.activeInHierarchy || button.text.text == "" ? "\n" : " \"" + button.text.text.Replace("\n", " ") + "\"\n");
 		}
 		foreach (GameObject go in Player.Objects) {
