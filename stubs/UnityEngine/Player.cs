@@ -129,7 +129,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public enum RuntimePlatform { LinuxPlayer, WindowsPlayer, OSXPlayer, IPhonePlayer, Android }
+	public enum RuntimePlatform { LinuxPlayer, IPhonePlayer, Android }
 
 	public static class Application {
 		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
