@@ -156,20 +156,19 @@ public static class Host {
 			return true;
 		}
 		try {
-			string rest = string.Join(" ", words, 1, words.Length - 1);
-			float seconds = words.Length > 2 ? float.Parse(words[words.Length - 1], CultureInfo.InvariantCulture) : 0;
+			string last = words[words.Length - 1];
 			switch (words[0]) {
 				case "tap":
-					Tap(rest);
+					Tap(string.Join(" ", words, 1, words.Length - 1));
 					break;
 				case "hold":
-					Hold(string.Join(" ", words, 1, words.Length - 2), seconds);
+					Hold(string.Join(" ", words, 1, words.Length - 2), float.Parse(last, CultureInfo.InvariantCulture));
 					break;
 				case "wait":
-					Wait(float.Parse(rest, CultureInfo.InvariantCulture));
+					Wait(float.Parse(last, CultureInfo.InvariantCulture));
 					break;
 				case "pinch":
-					Pinch(words[1] == "out", seconds);
+					Pinch(words[1] == "out", float.Parse(last, CultureInfo.InvariantCulture));
 					break;
 				case "quit":
 					Application.Quit();
