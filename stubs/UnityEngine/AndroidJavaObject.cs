@@ -2,7 +2,6 @@
 // that full name (stubs/AndroidPlugins), built with the given arguments.
 using System;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 
 namespace UnityEngine {
 	public class AndroidJavaObject {
@@ -17,12 +16,7 @@ namespace UnityEngine {
 		}
 
 		public ReturnType Call<ReturnType>(string methodName, params object[] args) {
-			try {
-				return (ReturnType)instance.GetType().GetMethod(methodName).Invoke(instance, args);
-			} catch (TargetInvocationException e) {
-				ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-				throw;
-			}
+			return (ReturnType)instance.GetType().GetMethod(methodName).Invoke(instance, BindingFlags.DoNotWrapExceptions, null, args, null);
 		}
 	}
 }

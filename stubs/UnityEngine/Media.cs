@@ -130,16 +130,14 @@ namespace UnityEngine {
 	}
 
 	/// <summary>
-	/// The clips are given by name; Play only keeps the name of the one playing.
+	/// The clips are given by name; nothing is drawn, so Play has nothing to move.
 	/// </summary>
 	public class Animation : Component, IEnumerable {
 		public string[] clips = new string[0];
-		public string playing;
 		[NonSerialized]
 		List<AnimationState> states;
 
 		public bool Play(string animation) {
-			playing = animation;
 			return true;
 		}
 

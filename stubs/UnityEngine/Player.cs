@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 
 namespace UnityEngine {
 	/// <summary>
@@ -119,12 +118,8 @@ namespace UnityEngine {
 				}
 				methods[key] = m;
 			}
-			try {
-				if (m != null) {
-					m.Invoke(b, null);
-				}
-			} catch (TargetInvocationException e) {
-				ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+			if (m != null) {
+				m.Invoke(b, BindingFlags.DoNotWrapExceptions, null, null, null);
 			}
 		}
 	}
