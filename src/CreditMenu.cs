@@ -7,6 +7,7 @@ public class CreditMenu : MonoBehaviour {
    
    public QuadButton btnBack, background;
    public StartMenu mainMenu;
+   public bool block;
    
    public void Load(float sizeX, float sizeY, Vector3 tempSize){
       background.Destroy();
@@ -27,7 +28,11 @@ public class CreditMenu : MonoBehaviour {
 			}
 		}
 
-      if (interaction) {
+      // The press that opened this screen is ignored until it is released.
+      if (!interaction) {
+         block = false;
+      }
+      if (interaction && !block) {
 			Vector2 pos;
 			if (UnityEngine.Application.platform != RuntimePlatform.Android) {
 				pos = (Vector2)(mainMenu.camera2d.ScreenToWorldPoint (Input.mousePosition));

@@ -266,7 +266,7 @@ public class EntityManager : MonoBehaviour {
 	
 	/// <summary>
 	/// Tries grid cells adjacent to the rounded position in the order +Z, +X, -Z, -X, and gives up
-	/// if none is free. An occupied neighbour is marked by setting it to int.MaxValue.
+	/// if none is free inside the field. An occupied neighbour is marked by setting it to int.MaxValue.
 	/// </summary>
 	public void AddPlant(Vector3 pos, int n, bool hasPlague) {
 		pos.x = Mathf.Round(pos.x);
@@ -279,45 +279,44 @@ public class EntityManager : MonoBehaviour {
 		Plant plant;
 		for(int i = 0; i < max; i++) {
 			if(plants[i].transform.position.z == zUp) {
-				if(plants[i].transform.position.x == pos.x && zUp < 19) {
+				if(plants[i].transform.position.x == pos.x) {
 					zUp = 2147483647;
 					continue;
 				}
 			}
 			if(plants[i].transform.position.z == zDown) {
-				if(plants[i].transform.position.x == pos.x && zDown > -30) {
+				if(plants[i].transform.position.x == pos.x) {
 					zDown = 2147483647;
 					continue;
 				}
 			}
 			if(plants[i].transform.position.x == xRight) {
-				if(plants[i].transform.position.z == pos.z && xRight > -38) {
+				if(plants[i].transform.position.z == pos.z) {
 					xRight = 2147483647;
 					continue;
 				}
 			}
 			if(plants[i].transform.position.x == xLeft) {
-				if(plants[i].transform.position.z == pos.z && xLeft < 45) {
+				if(plants[i].transform.position.z == pos.z) {
 					xLeft = 2147483647;
 				}
 			}
 		}
 		
-		if(zUp != 2147483647) {
+		if(zUp != 2147483647 && zUp < 19) {
 			pos.z = zUp;
-		} else if(xLeft != 2147483647) {
+		} else if(xLeft != 2147483647 && xLeft < 45) {
 			pos.x = xLeft;
-		} else if(zDown != 2147483647) {
+		} else if(zDown != 2147483647 && zDown > -30) {
 			pos.z = zDown;
-		} else if(xRight != 2147483647) {
+		} else if(xRight != 2147483647 && xRight > -38) {
 			pos.x = xRight;
 		} else {
 			return;
 		}
 		
 		plant = (Plant)Instantiate(defaultPlant.GetEntity(n), pos, Quaternion.identity);
-		// Random.Range(0, 1) with ints always returns 0, so only the first material is used.
-		plant.mesh.material = defaultPlant.GetMat(n, Random.Range(0, 1));
+		plant.mesh.material = defaultPlant.GetMat(n, Random.Range(0, defaultPlant.GetDefaultEntity(n).txt.Length));
 		plant.gameObject.SetActive(true);
 		plant.Plagued = hasPlague;
 		plants.Add(plant);
@@ -325,7 +324,7 @@ public class EntityManager : MonoBehaviour {
 	
 	public void AddHervivore(Vector3 pos, int n, bool hasPlague) {
 		Hervivore defaultHerb = (Hervivore)Instantiate(defaultHervivore.GetEntity(n), pos, Quaternion.identity);
-		defaultHerb.mesh.material = defaultHervivore.GetMat(n, Random.Range(0, 1));
+		defaultHerb.mesh.material = defaultHervivore.GetMat(n, Random.Range(0, defaultHervivore.GetDefaultEntity(n).txt.Length));
 		defaultHerb.gameObject.SetActive(true);
 		defaultHerb.Plagued = hasPlague;
 		hervivores.Add(defaultHerb);
@@ -333,7 +332,7 @@ public class EntityManager : MonoBehaviour {
 	
 	public void AddCarnivore(Vector3 pos, int n, bool hasPlague) {
 		Carnivore defaultCarn = (Carnivore)Instantiate(defaultCarnivore.GetEntity(n), pos, Quaternion.identity); 
-		defaultCarn.mesh.material = defaultCarnivore.GetMat(n, Random.Range(0, 1));
+		defaultCarn.mesh.material = defaultCarnivore.GetMat(n, Random.Range(0, defaultCarnivore.GetDefaultEntity(n).txt.Length));
 		defaultCarn.gameObject.SetActive(true);
 		defaultCarn.Plagued = hasPlague;
 		carnivores.Add(defaultCarn);

@@ -107,7 +107,7 @@ public abstract class FeederEntity : Entity {
 		} else if(wanderStatus == 7) {
 			lookTo = new Vector3(2147483647, 0, -2147483647);
 		} else if(wanderStatus == 8) {
-			lookTo = new Vector3(-2147483647, 0, -2147483647);
+			lookTo = new Vector3(-2147483647, 0, 2147483647);
 		} else {
 			ChangeState("breath", 0);
 			return;

@@ -16,6 +16,8 @@ public class OptionMenu : MonoBehaviour
 
 	public StartMenu mainMenu;
 
+	public bool block;
+
 	public OptionMenu()
 	{
 	}
@@ -51,7 +53,7 @@ public class OptionMenu : MonoBehaviour
 			this.btnSoundOff.Pressed = false;
 			this.btnSoundOn.Pressed = true;
 			AudioListener.pause = false;
-			AudioListener.volume = 80f;
+			AudioListener.volume = 1f;
 			return;
 		}
 		this.btnSoundOff.Pressed = false;
@@ -69,9 +71,14 @@ public class OptionMenu : MonoBehaviour
 		{
 			flag = true;
 		}
-		// Unlike the shop there is no hold guard, so these actions repeat every frame the pointer
-		// is down. They set fixed states, so repeating them changes nothing.
-		if (flag)
+		// The press that opened this screen is ignored until it is released. Unlike the shop there
+		// is no hold guard after that, so these actions repeat every frame the pointer is down. They
+		// set fixed states, so repeating them changes nothing.
+		if (!flag)
+		{
+			this.block = false;
+		}
+		if (flag && !this.block)
 		{
 			Vector2 vector2 = (Application.platform != RuntimePlatform.IPhonePlayer ? (Vector2)this.mainMenu.camera2d.ScreenToWorldPoint(Input.mousePosition) : (Vector2)this.mainMenu.camera2d.ScreenToWorldPoint(Input.touches[0].position));
 			if (this.btnSoundOff.isClicked(vector2))
@@ -88,7 +95,7 @@ public class OptionMenu : MonoBehaviour
 				this.btnSoundOff.Pressed = false;
 				this.btnSoundOn.Pressed = true;
 				AudioListener.pause = false;
-				AudioListener.volume = 80f;
+				AudioListener.volume = 1f;
 				PlayerPrefs.SetInt("sound", 1);
 				return;
 			}

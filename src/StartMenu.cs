@@ -136,16 +136,19 @@ public class StartMenu : MonoBehaviour {
 			}
 			else if(btnOptions.isClicked(mousePos)) {
 				PlaySound (sndBtn);
+				optionMenu.block=true;
 				optionMenu.gameObject.SetActive(true);
 				gameObject.SetActive(false);
 			}
 			else if(btnStory.isClicked(mousePos)){
 				PlaySound (sndBtn);
+				storyMenu.block=true;
 				storyMenu.gameObject.SetActive(true);
 				gameObject.SetActive(false);
 			}
 			else if(btnCredits.isClicked(mousePos)){
 				PlaySound (sndBtn);
+				creditMenu.block=true;
 				creditMenu.gameObject.SetActive(true);
 				gameObject.SetActive(false);
 			}			

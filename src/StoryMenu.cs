@@ -11,6 +11,7 @@ public class StoryMenu : MonoBehaviour {
 	
 	public StartMenu mainMenu;
 	public MarketMenu marketMenu;
+	public bool block;
 	
 	// Use this for initialization
 	public void Load(float sizeX, float sizeY,Vector3 tempSize) {
@@ -36,8 +37,12 @@ public class StoryMenu : MonoBehaviour {
 			}	
 		}
 		
-		// There is no hold latch here, so a press held across frames is handled on every frame.
-		if (isPressed) {				
+		// The press that opened this screen is ignored until it is released. There is no hold latch
+		// after that, so a press held across frames is handled on every frame.
+		if(!isPressed){
+			block=false;
+		}
+		if (isPressed && !block) {				
 			Vector2 mousePos;
 			if (Application.platform != RuntimePlatform.Android) {
 				mousePos = mainMenu.camera2d.ScreenToWorldPoint (Input.mousePosition);

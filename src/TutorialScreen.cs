@@ -35,6 +35,8 @@ public class TutorialScreen : MonoBehaviour {
 		}
 		
 		if (isPressed && !block) {				
+			// The market ignores the press that opened it until it is released.
+			marketMenu.isHolding = true;
 			marketMenu.gameObject.SetActive(true);
 			gameObject.SetActive(false);
 			

@@ -13,6 +13,8 @@ public class EcosystemTests {
 		Host.Frames(1);
 		Assert.Equal(new Vector3(0, 0.5f, 1), entities.plants[2].transform.position);
 		Assert.Equal(0, entities.plants[2].id);
+		entities.AddPlant(new Vector3(5, 0.5f, 18), 0, false);
+		Assert.Equal(new Vector3(6, 0.5f, 18), entities.plants[3].transform.position);
 	}
 
 	[Fact]

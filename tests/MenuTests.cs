@@ -62,7 +62,13 @@ public class MenuTests {
 		Host.Tap("btnSoundOn");
 		Assert.Equal(1, PlayerPrefs.GetInt("sound"));
 		Assert.False(AudioListener.pause);
+		Assert.Equal(1, AudioListener.volume);
 		Assert.Contains("sound back", Play.Output(() => Host.Tap("btnBack")));
+		Host.Run("quit");
+
+		Play.Start(keepSave: true);
+		Host.Wait(3.5f);
+		Assert.Equal(1, AudioListener.volume);
 	}
 
 	[Fact]
@@ -79,9 +85,23 @@ public class MenuTests {
 		Play.Menu();
 		Host.Hold("btnStart", 0.5f);
 		Assert.True(Play.Get<TutorialScreen>().gameObject.activeSelf);
-		Host.Tap("0,0");
+		Host.Hold("4,-4.2", 0.5f);
+		Assert.Equal(0, Player.loadedLevel);
 		Assert.False(Play.Get<TutorialScreen>().gameObject.activeSelf);
 		Assert.True(Play.Get<MarketMenu>().gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void AScreenIgnoresThePressThatOpenedItUntilReleased() {
+		StartMenu menu = Play.Menu();
+		Host.Hold("1.5,0.55", 0.5f);
+		Assert.True(menu.optionMenu.gameObject.activeSelf);
+		Assert.False(menu.optionMenu.btnSoundOff.Pressed);
+		Host.Tap("btnBack");
+		menu.storyMenu.btnBack.bounds = menu.btnStory.bounds;
+		Host.Hold("btnStory", 0.5f);
+		Assert.True(menu.storyMenu.gameObject.activeSelf);
+		Assert.False(menu.gameObject.activeSelf);
 	}
 
 	[Fact]
