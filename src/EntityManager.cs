@@ -280,36 +280,36 @@ public class EntityManager : MonoBehaviour {
 		for(int i = 0; i < max; i++) {
 			if(plants[i].transform.position.z == zUp) {
 				if(plants[i].transform.position.x == pos.x) {
-					zUp = 2147483647;
+					zUp = int.MaxValue;
 					continue;
 				}
 			}
 			if(plants[i].transform.position.z == zDown) {
 				if(plants[i].transform.position.x == pos.x) {
-					zDown = 2147483647;
+					zDown = int.MaxValue;
 					continue;
 				}
 			}
 			if(plants[i].transform.position.x == xRight) {
 				if(plants[i].transform.position.z == pos.z) {
-					xRight = 2147483647;
+					xRight = int.MaxValue;
 					continue;
 				}
 			}
 			if(plants[i].transform.position.x == xLeft) {
 				if(plants[i].transform.position.z == pos.z) {
-					xLeft = 2147483647;
+					xLeft = int.MaxValue;
 				}
 			}
 		}
 		
-		if(zUp != 2147483647 && zUp < 19) {
+		if(zUp != int.MaxValue && zUp < 19) {
 			pos.z = zUp;
-		} else if(xLeft != 2147483647 && xLeft < 45) {
+		} else if(xLeft != int.MaxValue && xLeft < 45) {
 			pos.x = xLeft;
-		} else if(zDown != 2147483647 && zDown > -30) {
+		} else if(zDown != int.MaxValue && zDown > -30) {
 			pos.z = zDown;
-		} else if(xRight != 2147483647 && xRight > -38) {
+		} else if(xRight != int.MaxValue && xRight > -38) {
 			pos.x = xRight;
 		} else {
 			return;

@@ -93,21 +93,21 @@ public abstract class FeederEntity : Entity {
 		}
 		if(wanderStatus == 1) {
 			// Very large coordinates act as pure directions for RotateTowards.
-			lookTo = new Vector3(0f, 0f, 2147483647); 
+			lookTo = new Vector3(0f, 0f, int.MaxValue); 
 		} else if(wanderStatus == 2) {
-			lookTo = new Vector3(0f, 0f, -2147483647);
+			lookTo = new Vector3(0f, 0f, -int.MaxValue);
 		} else if(wanderStatus == 3) {
-			lookTo = new Vector3(2147483647, 0f, 0f);
+			lookTo = new Vector3(int.MaxValue, 0f, 0f);
 		} else if(wanderStatus == 4) {
-			lookTo = new Vector3(-2147483647, 0f, 0f);
+			lookTo = new Vector3(-int.MaxValue, 0f, 0f);
 		} else if(wanderStatus == 5) {
-			lookTo = new Vector3(2147483647, 0f, 2147483647);
+			lookTo = new Vector3(int.MaxValue, 0f, int.MaxValue);
 		} else if(wanderStatus == 6) {
-			lookTo = new Vector3(-2147483647, 0, -2147483647);
+			lookTo = new Vector3(-int.MaxValue, 0, -int.MaxValue);
 		} else if(wanderStatus == 7) {
-			lookTo = new Vector3(2147483647, 0, -2147483647);
+			lookTo = new Vector3(int.MaxValue, 0, -int.MaxValue);
 		} else if(wanderStatus == 8) {
-			lookTo = new Vector3(-2147483647, 0, 2147483647);
+			lookTo = new Vector3(-int.MaxValue, 0, int.MaxValue);
 		} else {
 			ChangeState("breath", 0);
 			return;
