@@ -35,9 +35,9 @@ public class CreditMenu : MonoBehaviour {
       if (interaction && !block) {
 			Vector2 pos;
 			if (UnityEngine.Application.platform != RuntimePlatform.Android) {
-				pos = (Vector2)(mainMenu.camera2d.ScreenToWorldPoint (Input.mousePosition));
+				pos = mainMenu.camera2d.ScreenToWorldPoint (Input.mousePosition);
 			} else {
-				pos = (Vector2)(mainMenu.camera2d.ScreenToWorldPoint (Input.touches [0].position));
+				pos = mainMenu.camera2d.ScreenToWorldPoint (Input.touches [0].position);
 			}
 
 			if (btnBack.isClicked (pos)) {

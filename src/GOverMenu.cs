@@ -44,9 +44,9 @@ public class GOverMenu : MonoBehaviour {
       if (interaction) {
 			Vector2 pos;
 			if (UnityEngine.Application.platform != RuntimePlatform.Android) {
-				pos = (Vector2)(camera2d.ScreenToWorldPoint (Input.mousePosition));
+				pos = camera2d.ScreenToWorldPoint (Input.mousePosition);
 			} else {
-				pos = (Vector2)(camera2d.ScreenToWorldPoint (Input.touches [0].position));
+				pos = camera2d.ScreenToWorldPoint (Input.touches [0].position);
 			}
 
 			if (btnBack.isClicked (pos)) {

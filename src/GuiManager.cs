@@ -157,7 +157,7 @@ public class GuiManager : MonoBehaviour {
 						posIn = Input.touches [i].position;
 					}
 
-					pos = (Vector2)(camera2d.ScreenToWorldPoint (posIn));
+					pos = camera2d.ScreenToWorldPoint (posIn);
 					// Buttons react only on the first frame of a press; later frames of the same
 					// press fall into the holding branch.
 					if (!isHolding [i]) {

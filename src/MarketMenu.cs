@@ -103,10 +103,10 @@ public class MarketMenu : MonoBehaviour
 		{
 			this.boughtItems[0] = PlayerPrefs.GetString("plantsBought");
 		}
-		for (int i = 0; i < (int)this.btnPlants.Length; i++)
+		for (int i = 0; i < this.btnPlants.Length; i++)
 		{
 			QuadButton originalBounds = this.btnPlants[i];
-			originalBounds.originalBounds.x = -0.3f + (float)i * 0.13f;
+			originalBounds.originalBounds.x = -0.3f + i * 0.13f;
 			this.btnPlants[i].Load(sizeX, sizeY, 4f);
 			this.btnPlants[i].transform.localScale = tempSize;
 			TextMesh component = (TextMesh)this.btnPlants[i].gameObject.transform.FindChild("txtPrice").GetComponent(typeof(TextMesh));
@@ -133,7 +133,7 @@ public class MarketMenu : MonoBehaviour
 			this.boughtItems[1] = PlayerPrefs.GetString("herbsBought");
 		}
 		int num = 0;
-		for (int j = 0; j < (int)this.btnHerbivores.Length; j++)
+		for (int j = 0; j < this.btnHerbivores.Length; j++)
 		{
 			// Rows hold ten buttons each, so the column resets every tenth index. For example,
 			// index 12 sits in column 2 at x = -0.3 + 2 * 0.13 = -0.04.
@@ -169,7 +169,7 @@ public class MarketMenu : MonoBehaviour
 			this.boughtItems[2] = PlayerPrefs.GetString("carnsBought");
 		}
 		num = 0;
-		for (int k = 0; k < (int)this.btnCarnivores.Length; k++)
+		for (int k = 0; k < this.btnCarnivores.Length; k++)
 		{
 			if (k % 10 == 0)
 			{
@@ -213,10 +213,10 @@ public class MarketMenu : MonoBehaviour
 		this.powerPrice[1] = 200000;
 		this.powerPrice[2] = 300000;
 		this.powerPrice[3] = 400000;
-		for (int l = 0; l < (int)this.btnPowers.Length; l++)
+		for (int l = 0; l < this.btnPowers.Length; l++)
 		{
 			QuadButton originalBounds1 = this.btnPowers[l];
-			originalBounds1.originalBounds.x = -0.3f + (float)l * 0.13f;
+			originalBounds1.originalBounds.x = -0.3f + l * 0.13f;
 			this.btnPowers[l].Load(sizeX, sizeY, 4f);
 			this.btnPowers[l].transform.localScale = tempSize;
 			TextMesh component4 = (TextMesh)this.btnPowers[l].gameObject.transform.FindChild("txtPrice").GetComponent(typeof(TextMesh));
@@ -233,12 +233,12 @@ public class MarketMenu : MonoBehaviour
 				component4.text = string.Empty;
 			}
 		}
-		for (int m = 0; m < (int)this.stats.Length; m++)
+		for (int m = 0; m < this.stats.Length; m++)
 		{
 			QuadButton originalBounds2 = this.stats[m];
 			// Stat rows are stacked upward 0.5 apart. stats[0] sits at the bottom (-1.94) and
 			// stats[4] at the top (0.06).
-			originalBounds2.originalBounds.y = -1.94f + (float)m * 0.5f;
+			originalBounds2.originalBounds.y = -1.94f + m * 0.5f;
 			this.stats[m].Load(sizeX, sizeY, 4f);
 			this.stats[m].transform.localScale = tempSize;
 		}
@@ -311,7 +311,7 @@ public class MarketMenu : MonoBehaviour
 		{
 			// On iPhone the first touch is used, otherwise the mouse. Either is converted to world
 			// space with the menu's 2D camera.
-			Vector2 vector2 = (Application.platform != RuntimePlatform.IPhonePlayer ? (Vector2)this.mainMenu.camera2d.ScreenToWorldPoint(Input.mousePosition) : (Vector2)this.mainMenu.camera2d.ScreenToWorldPoint(Input.touches[0].position));
+			Vector2 vector2 = (Application.platform != RuntimePlatform.IPhonePlayer ? this.mainMenu.camera2d.ScreenToWorldPoint(Input.mousePosition) : this.mainMenu.camera2d.ScreenToWorldPoint(Input.touches[0].position));
 			if (this.btnBack.isClicked(vector2))
 			{
 				this.mainMenu.PlaySound(this.mainMenu.sndBack);
@@ -506,7 +506,7 @@ public class MarketMenu : MonoBehaviour
 				// The plant, herbivore, carnivore and power loops are not exclusive, so one click
 				// is tested against every group.
 				int num19 = 0;
-				while (num19 < (int)this.btnPlants.Length)
+				while (num19 < this.btnPlants.Length)
 				{
 					if (!this.btnPlants[num19].isClicked(vector2))
 					{
@@ -552,7 +552,7 @@ public class MarketMenu : MonoBehaviour
 					}
 				}
 				// The last five buttons are locked while restr1 is shown.
-				int length = (int)this.btnHerbivores.Length;
+				int length = this.btnHerbivores.Length;
 				if (this.restr1.activeSelf)
 				{
 					length = length - 5;
@@ -599,7 +599,7 @@ public class MarketMenu : MonoBehaviour
 						break;
 					}
 				}
-				int length1 = (int)this.btnCarnivores.Length;
+				int length1 = this.btnCarnivores.Length;
 				if (this.restr2.activeSelf)
 				{
 					length1 = length1 - 5;
@@ -646,7 +646,7 @@ public class MarketMenu : MonoBehaviour
 						break;
 					}
 				}
-				for (int i = 0; i < (int)this.btnPowers.Length; i++)
+				for (int i = 0; i < this.btnPowers.Length; i++)
 				{
 					if (this.btnPowers[i].isClicked(vector2))
 					{
@@ -684,7 +684,7 @@ public class MarketMenu : MonoBehaviour
 	/// </summary>
 	private bool Equip(Entity[] entities, Entity entity)
 	{
-		for (int i = 0; i < (int)entities.Length; i++)
+		for (int i = 0; i < entities.Length; i++)
 		{
 			if (entities[i] == null)
 			{
@@ -697,7 +697,7 @@ public class MarketMenu : MonoBehaviour
 
 	private bool HasEquipped(Entity[] entities)
 	{
-		for (int i = 0; i < (int)entities.Length; i++)
+		for (int i = 0; i < entities.Length; i++)
 		{
 			if (entities[i] != null)
 			{
@@ -709,7 +709,7 @@ public class MarketMenu : MonoBehaviour
 
 	private void ShowStats(bool show)
 	{
-		for (int i = 0; i < (int)this.stats.Length; i++)
+		for (int i = 0; i < this.stats.Length; i++)
 		{
 			this.stats[i].gameObject.SetActive(show);
 		}
@@ -717,7 +717,7 @@ public class MarketMenu : MonoBehaviour
 
 	private void Unequip(Entity[] entities, Entity entity)
 	{
-		for (int i = 0; i < (int)entities.Length; i++)
+		for (int i = 0; i < entities.Length; i++)
 		{
 			if (entities[i].Equals(entity))
 			{
@@ -733,7 +733,7 @@ public class MarketMenu : MonoBehaviour
 	/// </summary>
 	private bool CheckEquipped(Entity[] entities, Entity entity)
 	{
-		for (int i = 0; i < (int)entities.Length; i++)
+		for (int i = 0; i < entities.Length; i++)
 		{
 			if (entities[i] != null && entities[i].Equals(entity))
 			{

@@ -80,7 +80,7 @@ public class OptionMenu : MonoBehaviour
 		}
 		if (flag && !this.block)
 		{
-			Vector2 vector2 = (Application.platform != RuntimePlatform.IPhonePlayer ? (Vector2)this.mainMenu.camera2d.ScreenToWorldPoint(Input.mousePosition) : (Vector2)this.mainMenu.camera2d.ScreenToWorldPoint(Input.touches[0].position));
+			Vector2 vector2 = (Application.platform != RuntimePlatform.IPhonePlayer ? this.mainMenu.camera2d.ScreenToWorldPoint(Input.mousePosition) : this.mainMenu.camera2d.ScreenToWorldPoint(Input.touches[0].position));
 			if (this.btnSoundOff.isClicked(vector2))
 			{
 				this.btnSoundOn.Pressed = false;

@@ -180,7 +180,7 @@ public class ScoreManager : MonoBehaviour {
 		
 		
 		PlayerPrefs.SetInt("money",score);
-		PlayerPrefs.SetInt("score",(int)(prevScore+auxScore2));
+		PlayerPrefs.SetInt("score",prevScore+auxScore2);
 		Debug.Log (auxScore2+","+score);
 		PlayerPrefs.Save ();
 	}
