@@ -77,10 +77,6 @@ public class MarketMenu : MonoBehaviour
 
 	public bool isHolding;
 
-	public MarketMenu()
-	{
-	}
-
 	/// <summary>
 	/// Rebuilds every button from saved progress and creates the power price table that Update uses.
 	/// </summary>
@@ -105,8 +101,7 @@ public class MarketMenu : MonoBehaviour
 		}
 		for (int i = 0; i < this.btnPlants.Length; i++)
 		{
-			QuadButton originalBounds = this.btnPlants[i];
-			originalBounds.originalBounds.x = -0.3f + i * 0.13f;
+			this.btnPlants[i].originalBounds.x = -0.3f + i * 0.13f;
 			this.btnPlants[i].Load(sizeX, sizeY, 4f);
 			this.btnPlants[i].transform.localScale = tempSize;
 			TextMesh component = (TextMesh)this.btnPlants[i].gameObject.transform.FindChild("txtPrice").GetComponent(typeof(TextMesh));
@@ -141,10 +136,8 @@ public class MarketMenu : MonoBehaviour
 			{
 				num = 0;
 			}
-			QuadButton quadButton = this.btnHerbivores[j];
-			float single = (float)num;
+			this.btnHerbivores[j].originalBounds.x = -0.3f + num * 0.13f;
 			num++;
-			quadButton.originalBounds.x = -0.3f + single * 0.13f;
 			this.btnHerbivores[j].Load(sizeX, sizeY, 4f);
 			this.btnHerbivores[j].transform.localScale = tempSize;
 			TextMesh textMesh = (TextMesh)this.btnHerbivores[j].gameObject.transform.FindChild("txtPrice").GetComponent(typeof(TextMesh));
@@ -175,10 +168,8 @@ public class MarketMenu : MonoBehaviour
 			{
 				num = 0;
 			}
-			QuadButton quadButton1 = this.btnCarnivores[k];
-			float single1 = (float)num;
+			this.btnCarnivores[k].originalBounds.x = -0.3f + num * 0.13f;
 			num++;
-			quadButton1.originalBounds.x = -0.3f + single1 * 0.13f;
 			this.btnCarnivores[k].Load(sizeX, sizeY, 4f);
 			this.btnCarnivores[k].transform.localScale = tempSize;
 			TextMesh component3 = (TextMesh)this.btnCarnivores[k].gameObject.transform.FindChild("txtPrice").GetComponent(typeof(TextMesh));
@@ -215,8 +206,7 @@ public class MarketMenu : MonoBehaviour
 		this.powerPrice[3] = 400000;
 		for (int l = 0; l < this.btnPowers.Length; l++)
 		{
-			QuadButton originalBounds1 = this.btnPowers[l];
-			originalBounds1.originalBounds.x = -0.3f + l * 0.13f;
+			this.btnPowers[l].originalBounds.x = -0.3f + l * 0.13f;
 			this.btnPowers[l].Load(sizeX, sizeY, 4f);
 			this.btnPowers[l].transform.localScale = tempSize;
 			TextMesh component4 = (TextMesh)this.btnPowers[l].gameObject.transform.FindChild("txtPrice").GetComponent(typeof(TextMesh));
@@ -235,10 +225,9 @@ public class MarketMenu : MonoBehaviour
 		}
 		for (int m = 0; m < this.stats.Length; m++)
 		{
-			QuadButton originalBounds2 = this.stats[m];
 			// Stat rows are stacked upward 0.5 apart. stats[0] sits at the bottom (-1.94) and
 			// stats[4] at the top (0.06).
-			originalBounds2.originalBounds.y = -1.94f + m * 0.5f;
+			this.stats[m].originalBounds.y = -1.94f + m * 0.5f;
 			this.stats[m].Load(sizeX, sizeY, 4f);
 			this.stats[m].transform.localScale = tempSize;
 		}
@@ -451,9 +440,7 @@ public class MarketMenu : MonoBehaviour
 									MeshMod.UpdateTexture(this.btnPowers[this.selEntity].gameObject, this.txtBought);
 									TextMesh textMesh = (TextMesh)this.btnPowers[this.selEntity].gameObject.transform.FindChild("txtPrice").GetComponent(typeof(TextMesh));
 									textMesh.text = string.Empty;
-									string[] strArrays = this.boughtItems;
-									int num15 = this.selType;
-									strArrays[num15] = string.Concat(strArrays[num15], this.selEntity, ",");
+									this.boughtItems[this.selType] = string.Concat(this.boughtItems[this.selType], this.selEntity, ",");
 									this.btnBuy.gameObject.SetActive(false);
 								}
 							}
@@ -465,9 +452,7 @@ public class MarketMenu : MonoBehaviour
 								MeshMod.UpdateTexture(this.btnCarnivores[this.selEntity].gameObject, this.txtBought);
 								TextMesh textMesh1 = (TextMesh)this.btnCarnivores[this.selEntity].gameObject.transform.FindChild("txtPrice").GetComponent(typeof(TextMesh));
 								textMesh1.text = string.Empty;
-								string[] strArrays1 = this.boughtItems;
-								int num16 = this.selType;
-								strArrays1[num16] = string.Concat(strArrays1[num16], this.selEntity, ",");
+								this.boughtItems[this.selType] = string.Concat(this.boughtItems[this.selType], this.selEntity, ",");
 								this.btnBuy.gameObject.SetActive(false);
 							}
 						}
@@ -479,9 +464,7 @@ public class MarketMenu : MonoBehaviour
 							MeshMod.UpdateTexture(this.btnHerbivores[this.selEntity].gameObject, this.txtBought);
 							TextMesh textMesh2 = (TextMesh)this.btnHerbivores[this.selEntity].gameObject.transform.FindChild("txtPrice").GetComponent(typeof(TextMesh));
 							textMesh2.text = string.Empty;
-							string[] strArrays2 = this.boughtItems;
-							int num17 = this.selType;
-							strArrays2[num17] = string.Concat(strArrays2[num17], this.selEntity, ",");
+							this.boughtItems[this.selType] = string.Concat(this.boughtItems[this.selType], this.selEntity, ",");
 							this.btnBuy.gameObject.SetActive(false);
 						}
 					}
@@ -493,9 +476,7 @@ public class MarketMenu : MonoBehaviour
 						MeshMod.UpdateTexture(this.btnPlants[this.selEntity].gameObject, this.txtBought);
 						TextMesh component = (TextMesh)this.btnPlants[this.selEntity].gameObject.transform.FindChild("txtPrice").GetComponent(typeof(TextMesh));
 						component.text = string.Empty;
-						string[] strArrays3 = this.boughtItems;
-						int num18 = this.selType;
-						strArrays3[num18] = string.Concat(strArrays3[num18], this.selEntity, ",");
+						this.boughtItems[this.selType] = string.Concat(this.boughtItems[this.selType], this.selEntity, ",");
 						this.btnBuy.gameObject.SetActive(false);
 					}
 					this.txtScore.text = string.Concat(this.money, "$");

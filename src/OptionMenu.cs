@@ -18,10 +18,6 @@ public class OptionMenu : MonoBehaviour
 
 	public bool block;
 
-	public OptionMenu()
-	{
-	}
-
 	/// <summary>
 	/// Applies the saved sound choice. With no saved key the buttons show sound on and
 	/// AudioListener is left as it is.

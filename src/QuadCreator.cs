@@ -17,7 +17,7 @@ public static class QuadCreator {
 	public static void AddQuad (GameObject item, Texture tex, 
 	                            Vector3 pos,float w,float h) {
 		/*Creating the mesh*/
-		MeshFilter meshFilter = (MeshFilter) item.AddComponent(typeof(MeshFilter));	
+		item.AddComponent(typeof(MeshFilter));	
 		MeshRenderer renderer = item.AddComponent(typeof(MeshRenderer)) as MeshRenderer;
 		renderer.castShadows = false;
 		renderer.receiveShadows = false;
@@ -57,9 +57,6 @@ public static class QuadCreator {
 	public static Mesh CreateMesh(float sizeX, float sizeY) {
 		Mesh m = new Mesh();
 		
-		float x = sizeX;
-		float y = sizeY;
-
 		Vector3[] newVertices = new Vector3[] {
 			new Vector3(1, 1, 0),
 			new Vector3(1, -1, 0), 
@@ -69,10 +66,10 @@ public static class QuadCreator {
 		
 		// Each corner is reassigned, so the literal values in the array initialiser are all
 		// overwritten.
-		newVertices[0].x = -x;	newVertices[0].y = -y;
-		newVertices[1].x = -x;	newVertices[1].y = y;
-		newVertices[3].x = x;	newVertices[3].y = y;
-		newVertices[2].x = x;	newVertices[2].y = -y;
+		newVertices[0].x = -sizeX;	newVertices[0].y = -sizeY;
+		newVertices[1].x = -sizeX;	newVertices[1].y = sizeY;
+		newVertices[3].x = sizeX;	newVertices[3].y = sizeY;
+		newVertices[2].x = sizeX;	newVertices[2].y = -sizeY;
 		/*Defining new UV's*/ 
 		Vector2[] newUV = new Vector2[] {
 			new Vector2(1, 1),

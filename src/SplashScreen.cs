@@ -14,11 +14,6 @@ public class SplashScreen : MonoBehaviour {
 		float sizeX = mainMenu.camera2d.orthographicSize*mainMenu.camera2d.aspect;
 		float sizeY = mainMenu.camera2d.orthographicSize;
 		
-		float temp_sizeX = sizeX/8.888889f;
-		float temp_sizeY = sizeY/5f;
-		
-		Vector3 temp_size = new Vector3 (temp_sizeX,temp_sizeY,1);
-				
 		background.Destroy ();
 		background.Load (sizeX, sizeY);
 		// The timer is seeded with one frame's delta and not with zero, so the splash ends

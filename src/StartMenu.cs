@@ -41,8 +41,6 @@ public class StartMenu : MonoBehaviour {
 	public string base64EncodedPublicKey = "Set Base64PublicKey Here";
 	public string ITEM_SKU="Set Item Sku here";
 
-
-	private RemoveAds aux;
 	/// <summary>
 	/// World half-extents come from the orthographic camera: with size 5 and aspect 16/9, sizeX is
 	/// about 8.89 and sizeY is 5, so temp_size is about (1,1,1) on that screen.
