@@ -323,19 +323,19 @@ public class EntityManager : MonoBehaviour {
 	}
 	
 	public void AddHervivore(Vector3 pos, int n, bool hasPlague) {
-		Hervivore defaultHerb = (Hervivore)Instantiate(defaultHervivore.GetEntity(n), pos, Quaternion.identity);
-		defaultHerb.mesh.material = defaultHervivore.GetMat(n, Random.Range(0, defaultHervivore.GetDefaultEntity(n).txt.Length));
-		defaultHerb.gameObject.SetActive(true);
-		defaultHerb.Plagued = hasPlague;
-		hervivores.Add(defaultHerb);
+		Hervivore hervivore = (Hervivore)Instantiate(defaultHervivore.GetEntity(n), pos, Quaternion.identity);
+		hervivore.mesh.material = defaultHervivore.GetMat(n, Random.Range(0, defaultHervivore.GetDefaultEntity(n).txt.Length));
+		hervivore.gameObject.SetActive(true);
+		hervivore.Plagued = hasPlague;
+		hervivores.Add(hervivore);
 	}
 	
 	public void AddCarnivore(Vector3 pos, int n, bool hasPlague) {
-		Carnivore defaultCarn = (Carnivore)Instantiate(defaultCarnivore.GetEntity(n), pos, Quaternion.identity); 
-		defaultCarn.mesh.material = defaultCarnivore.GetMat(n, Random.Range(0, defaultCarnivore.GetDefaultEntity(n).txt.Length));
-		defaultCarn.gameObject.SetActive(true);
-		defaultCarn.Plagued = hasPlague;
-		carnivores.Add(defaultCarn);
+		Carnivore carnivore = (Carnivore)Instantiate(defaultCarnivore.GetEntity(n), pos, Quaternion.identity); 
+		carnivore.mesh.material = defaultCarnivore.GetMat(n, Random.Range(0, defaultCarnivore.GetDefaultEntity(n).txt.Length));
+		carnivore.gameObject.SetActive(true);
+		carnivore.Plagued = hasPlague;
+		carnivores.Add(carnivore);
 	}
 
 	/// <summary>

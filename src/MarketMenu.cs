@@ -104,89 +104,89 @@ public class MarketMenu : MonoBehaviour
 			this.btnPlants[i].originalBounds.x = -0.3f + i * 0.13f;
 			this.btnPlants[i].Load(sizeX, sizeY, 4f);
 			this.btnPlants[i].transform.localScale = tempSize;
-			TextMesh component = (TextMesh)this.btnPlants[i].gameObject.transform.FindChild("txtPrice").GetComponent(typeof(TextMesh));
+			TextMesh priceText = (TextMesh)this.btnPlants[i].gameObject.transform.FindChild("txtPrice").GetComponent(typeof(TextMesh));
 			// The search uses ",i," with commas on both sides, so index 1 does not match inside
 			// ",10,".
 			if (!this.boughtItems[0].Contains(string.Concat(",", i, ",")))
 			{
 				this.btnPlants[i].raised = this.txtBlocked;
 				MeshMod.UpdateTexture(this.btnPlants[i].gameObject, this.txtBlocked);
-				component.text = string.Concat(this.plantList.GetEntity(i).price, "$");
+				priceText.text = string.Concat(this.plantList.GetEntity(i).price, "$");
 			}
 			else
 			{
 				this.btnPlants[i].raised = this.txtBought;
 				MeshMod.UpdateTexture(this.btnPlants[i].gameObject, this.txtBought);
-				component.text = string.Empty;
+				priceText.text = string.Empty;
 			}
-			QuadButton component1 = (QuadButton)this.btnPlants[i].gameObject.transform.FindChild("image").GetComponent(typeof(QuadButton));
-			MeshMod.UpdateTexture(component1.gameObject, component1.raised);
+			QuadButton image = (QuadButton)this.btnPlants[i].gameObject.transform.FindChild("image").GetComponent(typeof(QuadButton));
+			MeshMod.UpdateTexture(image.gameObject, image.raised);
 		}
 		this.boughtItems[1] = ",0,";
 		if (PlayerPrefs.HasKey("herbsBought"))
 		{
 			this.boughtItems[1] = PlayerPrefs.GetString("herbsBought");
 		}
-		int num = 0;
+		int column = 0;
 		for (int j = 0; j < this.btnHerbivores.Length; j++)
 		{
 			// Rows hold ten buttons each, so the column resets every tenth index. For example,
 			// index 12 sits in column 2 at x = -0.3 + 2 * 0.13 = -0.04.
 			if (j % 10 == 0)
 			{
-				num = 0;
+				column = 0;
 			}
-			this.btnHerbivores[j].originalBounds.x = -0.3f + num * 0.13f;
-			num++;
+			this.btnHerbivores[j].originalBounds.x = -0.3f + column * 0.13f;
+			column++;
 			this.btnHerbivores[j].Load(sizeX, sizeY, 4f);
 			this.btnHerbivores[j].transform.localScale = tempSize;
-			TextMesh textMesh = (TextMesh)this.btnHerbivores[j].gameObject.transform.FindChild("txtPrice").GetComponent(typeof(TextMesh));
+			TextMesh priceText = (TextMesh)this.btnHerbivores[j].gameObject.transform.FindChild("txtPrice").GetComponent(typeof(TextMesh));
 			if (!this.boughtItems[1].Contains(string.Concat(",", j, ",")))
 			{
 				this.btnHerbivores[j].raised = this.txtBlocked;
 				MeshMod.UpdateTexture(this.btnHerbivores[j].gameObject, this.txtBlocked);
-				textMesh.text = string.Concat(this.herbList.GetEntity(j).price, "$");
+				priceText.text = string.Concat(this.herbList.GetEntity(j).price, "$");
 			}
 			else
 			{
 				this.btnHerbivores[j].raised = this.txtBought;
 				MeshMod.UpdateTexture(this.btnHerbivores[j].gameObject, this.txtBought);
-				textMesh.text = string.Empty;
+				priceText.text = string.Empty;
 			}
-			QuadButton component2 = (QuadButton)this.btnHerbivores[j].gameObject.transform.FindChild("image").GetComponent(typeof(QuadButton));
-			MeshMod.UpdateTexture(component2.gameObject, component2.raised);
+			QuadButton image = (QuadButton)this.btnHerbivores[j].gameObject.transform.FindChild("image").GetComponent(typeof(QuadButton));
+			MeshMod.UpdateTexture(image.gameObject, image.raised);
 		}
 		this.boughtItems[2] = ",0,";
 		if (PlayerPrefs.HasKey("carnsBought"))
 		{
 			this.boughtItems[2] = PlayerPrefs.GetString("carnsBought");
 		}
-		num = 0;
+		column = 0;
 		for (int k = 0; k < this.btnCarnivores.Length; k++)
 		{
 			if (k % 10 == 0)
 			{
-				num = 0;
+				column = 0;
 			}
-			this.btnCarnivores[k].originalBounds.x = -0.3f + num * 0.13f;
-			num++;
+			this.btnCarnivores[k].originalBounds.x = -0.3f + column * 0.13f;
+			column++;
 			this.btnCarnivores[k].Load(sizeX, sizeY, 4f);
 			this.btnCarnivores[k].transform.localScale = tempSize;
-			TextMesh component3 = (TextMesh)this.btnCarnivores[k].gameObject.transform.FindChild("txtPrice").GetComponent(typeof(TextMesh));
+			TextMesh priceText = (TextMesh)this.btnCarnivores[k].gameObject.transform.FindChild("txtPrice").GetComponent(typeof(TextMesh));
 			if (!this.boughtItems[2].Contains(string.Concat(",", k, ",")))
 			{
 				this.btnCarnivores[k].raised = this.txtBlocked;
 				MeshMod.UpdateTexture(this.btnCarnivores[k].gameObject, this.txtBlocked);
-				component3.text = string.Concat(this.carnList.GetEntity(k).price, "$");
+				priceText.text = string.Concat(this.carnList.GetEntity(k).price, "$");
 			}
 			else
 			{
 				this.btnCarnivores[k].raised = this.txtBought;
 				MeshMod.UpdateTexture(this.btnCarnivores[k].gameObject, this.txtBought);
-				component3.text = string.Empty;
+				priceText.text = string.Empty;
 			}
-			QuadButton quadButton2 = (QuadButton)this.btnCarnivores[k].gameObject.transform.FindChild("image").GetComponent(typeof(QuadButton));
-			MeshMod.UpdateTexture(quadButton2.gameObject, quadButton2.raised);
+			QuadButton image = (QuadButton)this.btnCarnivores[k].gameObject.transform.FindChild("image").GetComponent(typeof(QuadButton));
+			MeshMod.UpdateTexture(image.gameObject, image.raised);
 		}
 		this.boughtItems[3] = ",0,";
 		if (PlayerPrefs.HasKey("powersBought"))
@@ -209,18 +209,18 @@ public class MarketMenu : MonoBehaviour
 			this.btnPowers[l].originalBounds.x = -0.3f + l * 0.13f;
 			this.btnPowers[l].Load(sizeX, sizeY, 4f);
 			this.btnPowers[l].transform.localScale = tempSize;
-			TextMesh component4 = (TextMesh)this.btnPowers[l].gameObject.transform.FindChild("txtPrice").GetComponent(typeof(TextMesh));
+			TextMesh priceText = (TextMesh)this.btnPowers[l].gameObject.transform.FindChild("txtPrice").GetComponent(typeof(TextMesh));
 			if (!this.boughtItems[3].Contains(string.Concat(",", l, ",")))
 			{
 				this.btnPowers[l].raised = this.txtBlocked;
 				MeshMod.UpdateTexture(this.btnPowers[l].gameObject, this.txtBlocked);
-				component4.text = string.Concat(this.powerPrice[l], "$");
+				priceText.text = string.Concat(this.powerPrice[l], "$");
 			}
 			else
 			{
 				this.btnPowers[l].raised = this.txtBought;
 				MeshMod.UpdateTexture(this.btnPowers[l].gameObject, this.txtBought);
-				component4.text = string.Empty;
+				priceText.text = string.Empty;
 			}
 		}
 		for (int m = 0; m < this.stats.Length; m++)
@@ -232,10 +232,10 @@ public class MarketMenu : MonoBehaviour
 			this.stats[m].transform.localScale = tempSize;
 		}
 		this.money = 0;
-		int num1 = 0;
+		int score = 0;
 		if (PlayerPrefs.HasKey("score"))
 		{
-			num1 = PlayerPrefs.GetInt("score");
+			score = PlayerPrefs.GetInt("score");
 		}
 		if (PlayerPrefs.HasKey("money"))
 		{
@@ -244,11 +244,11 @@ public class MarketMenu : MonoBehaviour
 		this.txtScore.text = string.Concat(this.money, "$");
 		// Level is the saved score divided by 10000 with integer division, so a score of 499999
 		// gives LV 49 and 500000 gives LV 50.
-		int num2 = num1 / 10000;
-		this.txtLevel.text = string.Concat("LV ", num2);
+		int level = score / 10000;
+		this.txtLevel.text = string.Concat("LV ", level);
 		// Below level 50 the restriction overlays stay visible. Update then ignores the last five
 		// herbivore and carnivore buttons.
-		if (num2 < 50)
+		if (level < 50)
 		{
 			this.restr1.SetActive(true);
 			this.restr2.SetActive(true);
@@ -275,8 +275,8 @@ public class MarketMenu : MonoBehaviour
 		this.stats[2].SetText(string.Concat("Reprodution   ", entity.Reprod / 1000, "''"));
 		this.stats[1].SetText(string.Empty);
 		this.stats[0].SetText(string.Empty);
-		QuadButton component5 = (QuadButton)this.btnPlants[0].gameObject.transform.FindChild("image").GetComponent(typeof(QuadButton));
-		MeshMod.UpdateTexture(this.previewImg.gameObject, component5.raised);
+		QuadButton firstImage = (QuadButton)this.btnPlants[0].gameObject.transform.FindChild("image").GetComponent(typeof(QuadButton));
+		MeshMod.UpdateTexture(this.previewImg.gameObject, firstImage.raised);
 		this.selEntity = 0;
 		this.selType = 0;
 	}
@@ -287,21 +287,21 @@ public class MarketMenu : MonoBehaviour
 	/// </summary>
 	private void Update()
 	{
-		bool flag = false;
+		bool isPressed = false;
 		if (Application.platform != RuntimePlatform.IPhonePlayer)
 		{
-			flag = Input.GetMouseButton(0);
+			isPressed = Input.GetMouseButton(0);
 		}
 		else if (Input.touchCount > 0)
 		{
-			flag = true;
+			isPressed = true;
 		}
-		if (flag && !this.isHolding)
+		if (isPressed && !this.isHolding)
 		{
 			// On iPhone the first touch is used, otherwise the mouse. Either is converted to world
 			// space with the menu's 2D camera.
-			Vector2 vector2 = (Application.platform != RuntimePlatform.IPhonePlayer ? this.mainMenu.camera2d.ScreenToWorldPoint(Input.mousePosition) : this.mainMenu.camera2d.ScreenToWorldPoint(Input.touches[0].position));
-			if (this.btnBack.isClicked(vector2))
+			Vector2 pos = (Application.platform != RuntimePlatform.IPhonePlayer ? this.mainMenu.camera2d.ScreenToWorldPoint(Input.mousePosition) : this.mainMenu.camera2d.ScreenToWorldPoint(Input.touches[0].position));
+			if (this.btnBack.isClicked(pos))
 			{
 				this.mainMenu.PlaySound(this.mainMenu.sndBack);
 				this.mainMenu.camera2d.audio.clip = this.mainMenu.sndMain;
@@ -309,7 +309,7 @@ public class MarketMenu : MonoBehaviour
 				this.mainMenu.gameObject.SetActive(true);
 				base.gameObject.SetActive(false);
 			}
-			else if (this.btnStart.isClicked(vector2))
+			else if (this.btnStart.isClicked(pos))
 			{
 				// Starting needs at least one equipped slot of every kind. Purchases are saved to
 				// PlayerPrefs only here, so leaving with Back does not keep money spent in this
@@ -420,7 +420,7 @@ public class MarketMenu : MonoBehaviour
 					base.gameObject.SetActive(false);
 				}
 			}
-			else if (this.btnBuy.isClicked(vector2))
+			else if (this.btnBuy.isClicked(pos))
 			{
 				// selType picks the list: 0 plants, 1 herbivores, 2 carnivores, 3 powers. Items
 				// already owned are ignored.
@@ -438,8 +438,8 @@ public class MarketMenu : MonoBehaviour
 									this.money = this.money - this.powerPrice[this.selEntity];
 									this.btnPowers[this.selEntity].raised = this.txtBought;
 									MeshMod.UpdateTexture(this.btnPowers[this.selEntity].gameObject, this.txtBought);
-									TextMesh textMesh = (TextMesh)this.btnPowers[this.selEntity].gameObject.transform.FindChild("txtPrice").GetComponent(typeof(TextMesh));
-									textMesh.text = string.Empty;
+									TextMesh priceText = (TextMesh)this.btnPowers[this.selEntity].gameObject.transform.FindChild("txtPrice").GetComponent(typeof(TextMesh));
+									priceText.text = string.Empty;
 									this.boughtItems[this.selType] = string.Concat(this.boughtItems[this.selType], this.selEntity, ",");
 									this.btnBuy.gameObject.SetActive(false);
 								}
@@ -450,8 +450,8 @@ public class MarketMenu : MonoBehaviour
 								this.money = this.money - this.carnList.GetEntity(this.selEntity).price;
 								this.btnCarnivores[this.selEntity].raised = this.txtBought;
 								MeshMod.UpdateTexture(this.btnCarnivores[this.selEntity].gameObject, this.txtBought);
-								TextMesh textMesh1 = (TextMesh)this.btnCarnivores[this.selEntity].gameObject.transform.FindChild("txtPrice").GetComponent(typeof(TextMesh));
-								textMesh1.text = string.Empty;
+								TextMesh priceText = (TextMesh)this.btnCarnivores[this.selEntity].gameObject.transform.FindChild("txtPrice").GetComponent(typeof(TextMesh));
+								priceText.text = string.Empty;
 								this.boughtItems[this.selType] = string.Concat(this.boughtItems[this.selType], this.selEntity, ",");
 								this.btnBuy.gameObject.SetActive(false);
 							}
@@ -462,8 +462,8 @@ public class MarketMenu : MonoBehaviour
 							this.money = this.money - this.herbList.GetEntity(this.selEntity).price;
 							this.btnHerbivores[this.selEntity].raised = this.txtBought;
 							MeshMod.UpdateTexture(this.btnHerbivores[this.selEntity].gameObject, this.txtBought);
-							TextMesh textMesh2 = (TextMesh)this.btnHerbivores[this.selEntity].gameObject.transform.FindChild("txtPrice").GetComponent(typeof(TextMesh));
-							textMesh2.text = string.Empty;
+							TextMesh priceText = (TextMesh)this.btnHerbivores[this.selEntity].gameObject.transform.FindChild("txtPrice").GetComponent(typeof(TextMesh));
+							priceText.text = string.Empty;
 							this.boughtItems[this.selType] = string.Concat(this.boughtItems[this.selType], this.selEntity, ",");
 							this.btnBuy.gameObject.SetActive(false);
 						}
@@ -474,8 +474,8 @@ public class MarketMenu : MonoBehaviour
 						this.money = this.money - this.plantList.GetEntity(this.selEntity).price;
 						this.btnPlants[this.selEntity].raised = this.txtBought;
 						MeshMod.UpdateTexture(this.btnPlants[this.selEntity].gameObject, this.txtBought);
-						TextMesh component = (TextMesh)this.btnPlants[this.selEntity].gameObject.transform.FindChild("txtPrice").GetComponent(typeof(TextMesh));
-						component.text = string.Empty;
+						TextMesh priceText = (TextMesh)this.btnPlants[this.selEntity].gameObject.transform.FindChild("txtPrice").GetComponent(typeof(TextMesh));
+						priceText.text = string.Empty;
 						this.boughtItems[this.selType] = string.Concat(this.boughtItems[this.selType], this.selEntity, ",");
 						this.btnBuy.gameObject.SetActive(false);
 					}
@@ -486,23 +486,23 @@ public class MarketMenu : MonoBehaviour
 			{
 				// The plant, herbivore, carnivore and power loops are not exclusive, so one click
 				// is tested against every group.
-				int num19 = 0;
-				while (num19 < this.btnPlants.Length)
+				int plantIndex = 0;
+				while (plantIndex < this.btnPlants.Length)
 				{
-					if (!this.btnPlants[num19].isClicked(vector2))
+					if (!this.btnPlants[plantIndex].isClicked(pos))
 					{
-						num19++;
+						plantIndex++;
 					}
 					else
 					{
-						Plant plant = (Plant)this.plantList.GetEntity(num19);
-						this.preview.SetText(this.btnPlants[num19].text.text);
-						QuadButton quadButton = (QuadButton)this.btnPlants[num19].gameObject.transform.FindChild("image").GetComponent(typeof(QuadButton));
-						MeshMod.UpdateTexture(this.previewImg.gameObject, quadButton.raised);
+						Plant plant = (Plant)this.plantList.GetEntity(plantIndex);
+						this.preview.SetText(this.btnPlants[plantIndex].text.text);
+						QuadButton image = (QuadButton)this.btnPlants[plantIndex].gameObject.transform.FindChild("image").GetComponent(typeof(QuadButton));
+						MeshMod.UpdateTexture(this.previewImg.gameObject, image.raised);
 						this.previewImg.gameObject.SetActive(true);
 						this.txtName.text = plant.entityName;
 						this.txtQuality.text = string.Concat(plant.quality, "/15''");
-						if (!this.boughtItems[0].Contains(string.Concat(",", num19, ",")))
+						if (!this.boughtItems[0].Contains(string.Concat(",", plantIndex, ",")))
 						{
 							this.btnBuy.gameObject.SetActive(true);
 							this.txtPrice.text = string.Concat(plant.price, "$");
@@ -520,41 +520,41 @@ public class MarketMenu : MonoBehaviour
 						this.ShowStats(true);
 						// Only owned items toggle equipping. Clicking an unowned one just previews
 						// it.
-						if (this.boughtItems[0].Contains(string.Concat(",", num19, ",")))
+						if (this.boughtItems[0].Contains(string.Concat(",", plantIndex, ",")))
 						{
 							this.mainMenu.PlaySound(this.mainMenu.sndSel);
 							// CheckEquipped toggles the item, and the result sets the pressed
 							// look.
-							this.btnPlants[num19].Pressed = this.CheckEquipped(this.eqPlant, plant);
+							this.btnPlants[plantIndex].Pressed = this.CheckEquipped(this.eqPlant, plant);
 						}
-						this.selEntity = num19;
+						this.selEntity = plantIndex;
 						this.selType = 0;
 						break;
 					}
 				}
 				// The last five buttons are locked while restr1 is shown.
-				int length = this.btnHerbivores.Length;
+				int herbCount = this.btnHerbivores.Length;
 				if (this.restr1.activeSelf)
 				{
-					length = length - 5;
+					herbCount = herbCount - 5;
 				}
-				int num20 = 0;
-				while (num20 < length)
+				int herbIndex = 0;
+				while (herbIndex < herbCount)
 				{
-					if (!this.btnHerbivores[num20].isClicked(vector2))
+					if (!this.btnHerbivores[herbIndex].isClicked(pos))
 					{
-						num20++;
+						herbIndex++;
 					}
 					else
 					{
-						Hervivore hervivore = (Hervivore)this.herbList.GetEntity(num20);
-						QuadButton quadButton1 = (QuadButton)this.btnHerbivores[num20].gameObject.transform.FindChild("image").GetComponent(typeof(QuadButton));
-						MeshMod.UpdateTexture(this.previewImg.gameObject, quadButton1.raised);
+						Hervivore hervivore = (Hervivore)this.herbList.GetEntity(herbIndex);
+						QuadButton image = (QuadButton)this.btnHerbivores[herbIndex].gameObject.transform.FindChild("image").GetComponent(typeof(QuadButton));
+						MeshMod.UpdateTexture(this.previewImg.gameObject, image.raised);
 						this.previewImg.gameObject.SetActive(true);
-						this.preview.SetText(this.btnHerbivores[num20].text.text);
+						this.preview.SetText(this.btnHerbivores[herbIndex].text.text);
 						this.txtName.text = hervivore.entityName;
 						this.txtQuality.text = string.Concat(hervivore.quality, "/15''");
-						if (!this.boughtItems[1].Contains(string.Concat(",", num20, ",")))
+						if (!this.boughtItems[1].Contains(string.Concat(",", herbIndex, ",")))
 						{
 							this.btnBuy.gameObject.SetActive(true);
 							this.txtPrice.text = string.Concat(hervivore.price, "$");
@@ -570,38 +570,38 @@ public class MarketMenu : MonoBehaviour
 						this.stats[1].SetText(string.Concat("Eat     ", hervivore.Hunger / 1000, "''"));
 						this.stats[0].SetText(string.Concat("Health   ", hervivore.Health, "''"));
 						this.ShowStats(true);
-						if (this.boughtItems[1].Contains(string.Concat(",", num20, ",")))
+						if (this.boughtItems[1].Contains(string.Concat(",", herbIndex, ",")))
 						{
 							this.mainMenu.PlaySound(this.mainMenu.sndSel);
-							this.btnHerbivores[num20].Pressed = this.CheckEquipped(this.eqHerb, hervivore);
+							this.btnHerbivores[herbIndex].Pressed = this.CheckEquipped(this.eqHerb, hervivore);
 						}
-						this.selEntity = num20;
+						this.selEntity = herbIndex;
 						this.selType = 1;
 						break;
 					}
 				}
-				int length1 = this.btnCarnivores.Length;
+				int carnCount = this.btnCarnivores.Length;
 				if (this.restr2.activeSelf)
 				{
-					length1 = length1 - 5;
+					carnCount = carnCount - 5;
 				}
-				int num21 = 0;
-				while (num21 < length1)
+				int carnIndex = 0;
+				while (carnIndex < carnCount)
 				{
-					if (!this.btnCarnivores[num21].isClicked(vector2))
+					if (!this.btnCarnivores[carnIndex].isClicked(pos))
 					{
-						num21++;
+						carnIndex++;
 					}
 					else
 					{
-						Carnivore carnivore = (Carnivore)this.carnList.GetEntity(num21);
-						QuadButton quadButton2 = (QuadButton)this.btnCarnivores[num21].gameObject.transform.FindChild("image").GetComponent(typeof(QuadButton));
-						MeshMod.UpdateTexture(this.previewImg.gameObject, quadButton2.raised);
+						Carnivore carnivore = (Carnivore)this.carnList.GetEntity(carnIndex);
+						QuadButton image = (QuadButton)this.btnCarnivores[carnIndex].gameObject.transform.FindChild("image").GetComponent(typeof(QuadButton));
+						MeshMod.UpdateTexture(this.previewImg.gameObject, image.raised);
 						this.previewImg.gameObject.SetActive(true);
-						this.preview.SetText(this.btnCarnivores[num21].text.text);
+						this.preview.SetText(this.btnCarnivores[carnIndex].text.text);
 						this.txtName.text = carnivore.entityName;
 						this.txtQuality.text = string.Concat(carnivore.quality, "/15''");
-						if (!this.boughtItems[2].Contains(string.Concat(",", num21, ",")))
+						if (!this.boughtItems[2].Contains(string.Concat(",", carnIndex, ",")))
 						{
 							this.btnBuy.gameObject.SetActive(true);
 							this.txtPrice.text = string.Concat(carnivore.price, "$");
@@ -617,19 +617,19 @@ public class MarketMenu : MonoBehaviour
 						this.stats[1].SetText(string.Concat("Eat     ", carnivore.Hunger / 1000, "''"));
 						this.stats[0].SetText(string.Concat("Attack   ", carnivore.AttackPower, "''"));
 						this.ShowStats(true);
-						if (this.boughtItems[2].Contains(string.Concat(",", num21, ",")))
+						if (this.boughtItems[2].Contains(string.Concat(",", carnIndex, ",")))
 						{
 							this.mainMenu.PlaySound(this.mainMenu.sndSel);
-							this.btnCarnivores[num21].Pressed = this.CheckEquipped(this.eqCarn, carnivore);
+							this.btnCarnivores[carnIndex].Pressed = this.CheckEquipped(this.eqCarn, carnivore);
 						}
-						this.selEntity = num21;
+						this.selEntity = carnIndex;
 						this.selType = 2;
 						break;
 					}
 				}
 				for (int i = 0; i < this.btnPowers.Length; i++)
 				{
-					if (this.btnPowers[i].isClicked(vector2))
+					if (this.btnPowers[i].isClicked(pos))
 					{
 						this.previewImg.gameObject.SetActive(false);
 						this.txtQuality.text = string.Empty;
@@ -653,7 +653,7 @@ public class MarketMenu : MonoBehaviour
 			}
 			this.isHolding = true;
 		}
-		else if (!flag)
+		else if (!isPressed)
 		{
 			this.isHolding = false;
 		}

@@ -26,10 +26,10 @@ public class OptionMenu : MonoBehaviour
 	{
 		this.background.Destroy();
 		this.background.Load(sizeX, sizeY);
-		Vector3 vector3 = this.background.transform.position;
+		Vector3 pos = this.background.transform.position;
 		// Moves the background one unit further along z so the buttons draw in front of it.
-		vector3.z = vector3.z + 1f;
-		this.background.transform.position = vector3;
+		pos.z = pos.z + 1f;
+		this.background.transform.position = pos;
 		this.btnSoundOff.Load(sizeX, sizeY);
 		this.btnSoundOn.Load(sizeX, sizeY);
 		this.btnBack.Load(sizeX, sizeY);
@@ -58,26 +58,26 @@ public class OptionMenu : MonoBehaviour
 
 	private void Update()
 	{
-		bool flag = false;
+		bool isPressed = false;
 		if (Application.platform != RuntimePlatform.IPhonePlayer)
 		{
-			flag = Input.GetMouseButton(0);
+			isPressed = Input.GetMouseButton(0);
 		}
 		else if (Input.touchCount > 0)
 		{
-			flag = true;
+			isPressed = true;
 		}
 		// The press that opened this screen is ignored until it is released. Unlike the shop there
 		// is no hold guard after that, so these actions repeat every frame the pointer is down. They
 		// set fixed states, so repeating them changes nothing.
-		if (!flag)
+		if (!isPressed)
 		{
 			this.block = false;
 		}
-		if (flag && !this.block)
+		if (isPressed && !this.block)
 		{
-			Vector2 vector2 = (Application.platform != RuntimePlatform.IPhonePlayer ? this.mainMenu.camera2d.ScreenToWorldPoint(Input.mousePosition) : this.mainMenu.camera2d.ScreenToWorldPoint(Input.touches[0].position));
-			if (this.btnSoundOff.isClicked(vector2))
+			Vector2 pos = (Application.platform != RuntimePlatform.IPhonePlayer ? this.mainMenu.camera2d.ScreenToWorldPoint(Input.mousePosition) : this.mainMenu.camera2d.ScreenToWorldPoint(Input.touches[0].position));
+			if (this.btnSoundOff.isClicked(pos))
 			{
 				this.btnSoundOn.Pressed = false;
 				this.btnSoundOff.Pressed = true;
@@ -86,7 +86,7 @@ public class OptionMenu : MonoBehaviour
 				PlayerPrefs.SetInt("sound", 0);
 				return;
 			}
-			if (this.btnSoundOn.isClicked(vector2))
+			if (this.btnSoundOn.isClicked(pos))
 			{
 				this.btnSoundOff.Pressed = false;
 				this.btnSoundOn.Pressed = true;
@@ -95,7 +95,7 @@ public class OptionMenu : MonoBehaviour
 				PlayerPrefs.SetInt("sound", 1);
 				return;
 			}
-			if (this.btnBack.isClicked(vector2))
+			if (this.btnBack.isClicked(pos))
 			{
 				this.mainMenu.PlaySound(this.mainMenu.sndBack);
 				this.mainMenu.gameObject.SetActive(true);

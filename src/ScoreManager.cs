@@ -64,9 +64,8 @@ public class ScoreManager : MonoBehaviour {
 		string zeroSec=string.Empty;		
 		
 		
-		// The names are swapped: zeroMin pads the seconds and zeroSec pads the minutes.
-		if(auxSeconds<10){zeroMin="0";}
-		if(auxMinutes<10){zeroSec="0";}
+		if(auxSeconds<10){zeroSec="0";}
+		if(auxMinutes<10){zeroMin="0";}
 		
 		//Calculate current percent
 		if(nPlants!=0){
@@ -152,7 +151,7 @@ public class ScoreManager : MonoBehaviour {
 		txt.text = score 
 			+ "\n" + plantPercent + "% " + herbPercent + "% " + carnPercent + "% x" + multiplier       
 				+ "\nAlive " + (currCreatures)+"\n"				
-				+"Timer: "+zeroSec+auxMinutes+":"+zeroMin+auxSeconds	
+				+"Timer: "+zeroMin+auxMinutes+":"+zeroSec+auxSeconds	
 				+"\nLv "+level;	
 		         	
 		
@@ -166,22 +165,22 @@ public class ScoreManager : MonoBehaviour {
 	/// negative, so repeated saves do not count points twice.
 	/// </summary>
 	void save(){
-		int tempScore=0;
+		int savedMoney=0;
 		int prevScore=0;
 		
 		if(PlayerPrefs.HasKey("score")){
 			prevScore=PlayerPrefs.GetInt("score");
 		}
 		if(PlayerPrefs.HasKey("money")){
-			tempScore=PlayerPrefs.GetInt("money");
+			savedMoney=PlayerPrefs.GetInt("money");
 		}
 		
-		int auxScore2=score-tempScore;
+		int moneyGained=score-savedMoney;
 		
 		
 		PlayerPrefs.SetInt("money",score);
-		PlayerPrefs.SetInt("score",prevScore+auxScore2);
-		Debug.Log (auxScore2+","+score);
+		PlayerPrefs.SetInt("score",prevScore+moneyGained);
+		Debug.Log (moneyGained+","+score);
 		PlayerPrefs.Save ();
 	}
 }
